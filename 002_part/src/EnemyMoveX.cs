@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No members, so this component adds no behaviour.
+/// </summary>
+[System.Serializable]
+public class EnemyMoveX : MonoBehaviour
+{
+}

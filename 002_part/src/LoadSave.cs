@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Text;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class LoadSave : MonoBehaviour
+{
+    public LoadSave()
+    {
+    }
+
+    /// <summary>
+    /// Tries each storage route in turn and logs what comes back: memory stream, PlayerPrefs key
+    /// "data", a relative data.txt, then a Documents folder.
+    /// </summary>
+    public virtual void Start()
+    {
+        string @string = "Testing unity streams";
+        byte[] bytes = Encoding.UTF8.GetBytes(@string);
+        MemoryStream reader = new MemoryStream(bytes);
+        StreamReader streamReader = new StreamReader(reader);
+        string text = streamReader.ReadToEnd();
+        Debug.Log(RuntimeServices.op_Addition("Memory stream: ", text));
+        PlayerPrefs.SetString("data", text);
+        Debug.Log(RuntimeServices.op_Addition("From PlayerPrefs: ", PlayerPrefs.GetString("data")));
+        TextWriter textWriter = new StreamWriter("data.txt");
+        textWriter.WriteLine(text);
+        textWriter.Close();
+        TextReader textReader = new StreamReader("data.txt");
+        Debug.Log(RuntimeServices.op_Addition("From file data.txt: ", textReader.ReadLine()));
+        textReader.Close();
+        // Only the TestFile.txt read is guarded. A missing file logs the message and Start carries
+        // on.
+        try
+        {
+            StreamReader streamReader2 = new StreamReader("TestFile.txt");
+            string text2 = streamReader2.ReadLine();
+            while (text2 != null)
+            {
+                print(text2);
+                text2 = streamReader2.ReadLine();
+            }
+            streamReader2.Close();
+        }
+        catch (Exception exception)
+        {
+            Debug.Log("The file could not be read: ");
+            Debug.Log(exception.Message);
+        }
+        // Cuts the last five characters, then everything from the last slash. Example:
+        // "/root/app/Data" becomes "/root/app", then "/root", and the folder becomes
+        // "/root/Documents".
+        string text3 = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
+        text3 = text3.Substring(0, text3.LastIndexOf("/"));
+        string text4 = RuntimeServices.op_Addition(text3, "/Documents");
+        TextWriter textWriter2 = new StreamWriter(RuntimeServices.op_Addition(text4, "/data.txt"));
+        textWriter2.WriteLine(text);
+        textWriter2.Close();
+        TextReader textReader2 = new StreamReader(RuntimeServices.op_Addition(text4, "/data.txt"));
+        Debug.Log(RuntimeServices.op_Addition("From Iphone file data.txt: ", textReader2.ReadLine()));
+        textReader2.Close();
+    }
+
+    public virtual void Main()
+    {
+    }
+}
