@@ -40,9 +40,9 @@ public class enemyPool : MonoBehaviour {
 	// Use this for initialization
 	public void Start () 
 	{
-		// The stored speed carries across scenes: whichever is faster (larger enemySpeed, smaller
-		// enemyBulletSpeed) wins.
-		if(Persist.enemySpeed > speed)  speed = Persist.enemySpeed; 
+		// The stored speed carries across scenes: whichever is faster (the more negative value, as
+		// both move toward the player) wins.
+		if(Persist.enemySpeed < speed)  speed = Persist.enemySpeed; 
 		else Persist.enemySpeed = speed;
 
 		if(Persist.enemyBulletSpeed < speedOfBullets) speedOfBullets = Persist.enemyBulletSpeed; 
@@ -108,7 +108,8 @@ public class enemyPool : MonoBehaviour {
 			
 			enemyPos[currentIndex].position = enemyPositions[enemyCurrentIndex] - 0.25f * (enemyPositions[enemyCurrentIndex] - enemyRot[enemyCurrentIndex]);
 			
-			enemyPos[currentIndex].LookAt(enemyRot[enemyCurrentIndex]);
+			// Faces down the tube, so the enemy and its shots travel along the lane toward the player.
+			enemyPos[currentIndex].rotation = Quaternion.identity;
 			
 			enemies[currentIndex].GetComponent<EnemyMove1>().goForward = true;
 			

@@ -7,6 +7,9 @@ using UnityEngine;
 [Serializable]
 public class labels : MonoBehaviour
 {
+    public string text;
+    public Vector3 pos;
+
     public virtual void Main()
     {
     }
