@@ -74,6 +74,12 @@ static class Kit
 		return screen.ToString();
 	}
 
+	/// <summary>The screen's line for the named object.</summary>
+	public static string Line(string name)
+	{
+		return Dump().Split('\n').First(l => l.StartsWith(name + " ["));
+	}
+
 	public static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
 	{
 		Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + " but was " + actual);

@@ -109,6 +109,8 @@ public class metronome32 : MonoBehaviour
 			}
 			Deck4.play=true;
 		  pattern.play=true;
+		  pattern4a.play=true;
+		  pattern4BassWild.play=true;
 		}
 		else
 		{
