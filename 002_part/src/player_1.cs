@@ -58,7 +58,7 @@ public class player_1 : MonoBehaviour {
             block = false;
         }
         // Any index of 6 or more steps back one box. Index 0 stays where it is.
-        if (currentIndex > 5)
+        else if (currentIndex > 5)
         {
             currentIndex = currentIndex -6;
             yield return new WaitForSeconds(lag);
