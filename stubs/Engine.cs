@@ -303,7 +303,8 @@ namespace UnityEngine
 			}
 			foreach (VectorLine l in lines)
 				if (l.attachedTo == null && l.draws > 0)
-					Console.WriteLine("screen line " + l.name + ":" + l.PointCount + " " + l.lineType + " width " + l.lineWidth.ToString("0.00", CultureInfo.InvariantCulture));
+					Console.WriteLine("screen line " + l.name + ":" + l.PointCount + " " + l.lineType + " width " + l.lineWidth.ToString("0.00", CultureInfo.InvariantCulture)
+						+ (l.PointCount > 0 ? " from " + l.Point(0) + " to " + l.Point(l.PointCount - 1) : ""));
 		}
 	}
 

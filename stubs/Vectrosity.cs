@@ -68,6 +68,8 @@ public class VectorLine
 	/// <summary>Discrete lines take two points a segment, continuous lines join each point to the next.</summary>
 	public int SegmentCount { get { return lineType == LineType.Discrete ? PointCount / 2 : Math.Max(PointCount - 1, 0); } }
 
+	internal Vector3 Point(int i) { return points3 != null ? points3[i] : (Vector3)points2[i]; }
+
 	internal void SetPoint(int i, Vector3 p)
 	{
 		if (points3 != null) points3[i] = p; else points2[i] = p;

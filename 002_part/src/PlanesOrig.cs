@@ -45,7 +45,8 @@ public class PlanesOrig : MonoBehaviour
 		mesh.uv = uvs;
 		
 		//Flyt dem triangles in
-		for(i = 0; i<points.Length; i+=6)
+		// Stops before the closing block, which the triangles pushed after the loop close.
+		for(i = 0; i<points.Length - 12; i+=6)
 		{
 			
 			quadTriangles.Push(i+11);

@@ -28,8 +28,7 @@ public class simpleBezierPatch : MonoBehaviour  {
 	public void Start () {
 		Vector.SetCamera();
 		VectorManager.useDrawLine3D = true;
-		// Fixed at four entries, and counter is never reset, so a second "r" press overruns lines
-		// after the first four curves.
+		// Fixed at four entries; each build counts from 0 again, so an "r" press refills them.
 		lines = new VectorLine[4];
 		
 		DrawBezierPatch();
@@ -44,6 +43,7 @@ public class simpleBezierPatch : MonoBehaviour  {
 	}
 
    	public void DrawBezierPatch () {
+		counter = 0;
       		patchCorners = new Vector3[4];
       		// Corners run counter-clockwise from bottom-left: bottom-left, top-left, top-right,
       		// bottom-right, all at z = 0.

@@ -27,8 +27,7 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	public void Start () {
 		Vector.SetCamera();
 		VectorManager.useDrawLine3D = true;
-		// 24 slots match exactly the 24 MakeCurve calls per build; counter is never reset, so a
-		// rebuild overruns.
+		// 24 slots match exactly the 24 MakeCurve calls per build; each build counts from 0 again.
 		lines = new VectorLine[24];
 
 		DrawBezierPatch();
@@ -56,6 +55,7 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	}
 	
    	public void DrawBezierPatch () {
+		counter = 0;
 		// Computed before the segment counts are clamped, so with a count below 1 the array sizes
 		// use the unclamped value.
 		nrOfVertices= (widthSegments + 1) * ( lengthSegments +1);
