@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName) { clips[newName] = clip; }
 
-		public AnimationClip this[string name] { get { AnimationClip c; return clips.TryGetValue(name, out c) ? c : null; } }
+		public AnimationClip GetClip(string name) { AnimationClip c; return clips.TryGetValue(name, out c) ? c : null; }
 
 		/// <summary>Makes the named clip the playing one; false when there is none by that name.</summary>
 		public bool Play(string animation)

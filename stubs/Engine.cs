@@ -35,6 +35,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and resets time, input and level, for a fresh scene.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear(); toStart.Clear(); coroutines.Clear(); toDestroy.Clear(); lines.Clear(); gui.Clear();
 			time = fixedTime = 0;
 			FrameCount = 0;
@@ -66,6 +67,7 @@ namespace UnityEngine
 		{
 			float dt = FrameTime * Time.timeScale;
 			time += dt;
+			Time.Set((float)time, dt);
 			RunStarts();
 			while (fixedTime + Time.fixedDeltaTime <= time + 1e-6)
 			{
@@ -351,7 +353,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Space, LeftArrow, RightArrow, UpArrow, DownArrow, P, R, X, Z }
+	public enum KeyCode { None, Space, LeftArrow, RightArrow, P, R, X, Z }
 
 	/// <summary>Keys, mouse and tilt as the host sets them; a key or button is "down" in the frame
 	/// it is pressed.</summary>
@@ -363,22 +365,12 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; private set; }
 		public static Vector3 acceleration { get; private set; }
 
-		public static KeyCode ToKeyCode(string name)
-		{
-			switch (name.ToLowerInvariant())
-			{
-				case "left": return KeyCode.LeftArrow;
-				case "right": return KeyCode.RightArrow;
-				case "up": return KeyCode.UpArrow;
-				case "down": return KeyCode.DownArrow;
-			}
-			return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
-		}
+		/// <summary>A key by its KeyCode name, in any case ("z" is Z).</summary>
+		public static KeyCode ToKeyCode(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(ToKeyCode(name)); }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKey(string name) { return GetKey(ToKeyCode(name)); }
 
 		/// <summary>"Horizontal" is the right arrow held less the left arrow held.</summary>
 		public static float GetAxis(string axisName)

@@ -144,7 +144,6 @@ namespace UnityEngine
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		/// <summary>Copies public fields of scripts and all fields of engine components, with arrays
 		/// copied and references to this object or its components moved to the clone.</summary>
@@ -201,11 +200,9 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		internal override bool Gone { get { return destroyed || go == null || go.destroyed; } }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }

@@ -142,7 +142,7 @@ namespace UnityEngine
 	{
 		internal Mesh sharedMesh;
 		/// <summary>Made on first read.</summary>
-		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh { name = name }); } set { sharedMesh = value; } }
+		public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh { name = name }); } }
 	}
 
 	public class Renderer : Component

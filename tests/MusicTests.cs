@@ -33,15 +33,15 @@ public class MusicTests
 	{
 		Kit.Load("music", "frames:2");
 		Animation a = Kit.Get<Animation>("Pattern");
-		AnimationClip.Curve[] five = a["measure5"].curves.ToArray();
+		AnimationClip.Curve[] five = a.GetClip("measure5").curves.ToArray();
 		Assert.Single(five);
 		Assert.Equal(typeof(AudioSource), five[0].type);
 		Assert.Equal("m_Volume", five[0].propertyName);
 		Assert.Equal(0.5f, five[0].curve.keys[0].value, 4);
 		Assert.Equal(0.625f, five[0].curve.keys[1].value, 4);
-		Assert.Equal(0.125f, a["measure16"].curves[0].curve.keys[0].value, 4);
-		Assert.NotNull(a["measure17"]);
-		Assert.Null(a["measure18"]);
+		Assert.Equal(0.125f, a.GetClip("measure16").curves[0].curve.keys[0].value, 4);
+		Assert.NotNull(a.GetClip("measure17"));
+		Assert.Null(a.GetClip("measure18"));
 		Assert.Contains("anim measure4", Kit.Line("Pattern16ArpFilter"));
 		Assert.Contains("anim measure4", Kit.Line("Pattern16Bass"));
 		Assert.DoesNotContain("anim", Kit.Line("Pattern"));
