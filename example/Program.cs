@@ -63,6 +63,12 @@ public static class Program
 		}
 	}
 
+	/// <summary>The first active object of that name.</summary>
+	public static GameObject Find(string name)
+	{
+		return ((Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform))).First(t => t.name == name).gameObject;
+	}
+
 	/// <summary>Sets an inspector value: OBJECT/COMPONENT.FIELD=VALUE, where VALUE is an int, float,
 	/// bool, string or x,y,z.</summary>
 	public static void Set(string assignment)
@@ -71,7 +77,7 @@ public static class Program
 		string path = parts[0], text = parts[1];
 		int slash = path.IndexOf('/'), dot = path.LastIndexOf('.');
 		string objectName = path.Substring(0, slash), componentName = path.Substring(slash + 1, dot - slash - 1);
-		GameObject go = ((Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform))).First(t => t.name == objectName).gameObject;
+		GameObject go = Find(objectName);
 		Component c = go.GetComponent(componentName);
 		FieldInfo f = c.GetType().GetField(path.Substring(dot + 1));
 		object v;

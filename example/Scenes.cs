@@ -239,7 +239,8 @@ public static class Scenes
 	{
 		MainCamera(new Vector3(0, 0, -10));
 		Material mask = Mat("Mask");
-		Obj("EnemiesCircle").Add<enemiesCircle>(e =>
+		// enemiesCircle and enemiesCircleorig have the same inspector fields.
+		Action<dynamic> circle = e =>
 		{
 			e.linePoints = new Vector3[88];
 			e.maskMaterial = mask;
@@ -247,15 +248,11 @@ public static class Scenes
 			e.color = Color.red;
 			e.radius = 1;
 			e.radiusMultiplier = 1;
-		});
+		};
+		Obj("EnemiesCircle").Add<enemiesCircle>(e => circle(e));
 		Obj("EnemiesCircleOrig", new Vector3(0, 3, 0)).Add<enemiesCircleorig>(e =>
 		{
-			e.linePoints = new Vector3[88];
-			e.maskMaterial = mask;
-			e.width = 2;
-			e.color = Color.red;
-			e.radius = 1;
-			e.radiusMultiplier = 1;
+			circle(e);
 			e.textureScale = 1;
 		});
 		Obj("EnemiesEuro", new Vector3(0, -3, 0)).Add<enemiesEuro>(e =>

@@ -24,7 +24,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		internal static readonly List<VectorLine> lines = new List<VectorLine>();
 		internal static readonly Dictionary<GameObject, List<string>> gui = new Dictionary<GameObject, List<string>>();
@@ -126,7 +126,7 @@ namespace UnityEngine
 
 		static void Invoke(MonoBehaviour b, string message, object argument = null)
 		{
-			string key = b.GetType().FullName + "." + message;
+			var key = (b.GetType(), message);
 			MethodInfo m;
 			if (!messages.TryGetValue(key, out m))
 			{

@@ -49,10 +49,7 @@ static class Kit
 		foreach (string e in events) Program.Play(e);
 	}
 
-	public static GameObject Find(string name)
-	{
-		return ((Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform))).First(t => t.name == name).gameObject;
-	}
+	public static GameObject Find(string name) { return Program.Find(name); }
 
 	public static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
 
