@@ -14,7 +14,7 @@ public static class Program
 		if (args.Length == 0 || !Scenes.Names.Contains(args[0]))
 		{
 			Console.WriteLine("usage: example SCENE [EVENT...]; scenes: " + string.Join(" ", Scenes.Names));
-			Console.WriteLine("events: frames:N seconds:S key:NAME hold:NAME up:NAME mouse:X,Y click:X,Y drag:X,Y tilt:X,Y,Z set:OBJECT/COMPONENT.FIELD=VALUE");
+			Console.WriteLine("events: frames:N seconds:S key:NAME hold:NAME up:NAME mouse:X,Y click:X,Y drag:X,Y tilt:X,Y,Z set:OBJECT/COMPONENT.FIELD=VALUE send:OBJECT/MESSAGE[=TEXT]");
 			return;
 		}
 		Scenes.Load(args[0]);
@@ -59,6 +59,7 @@ public static class Program
 				break;
 			case "tilt": Input.Tilt(new Vector3(xyz[0], xyz[1], xyz[2])); break;
 			case "set": Set(value); break;
+			case "send": Send(value); break;
 			default: throw new ArgumentException("unknown event " + e);
 		}
 	}
@@ -67,6 +68,17 @@ public static class Program
 	public static GameObject Find(string name)
 	{
 		return ((Transform[])UnityEngine.Object.FindObjectsOfType(typeof(Transform))).First(t => t.name == name).gameObject;
+	}
+
+	/// <summary>Sends a message as the web page's SendMessage does: OBJECT/MESSAGE=TEXT with the text
+	/// as its argument, OBJECT/MESSAGE with none. The page can only call a player that has started, so
+	/// a scene that has run no frame yet runs one first.</summary>
+	public static void Send(string call)
+	{
+		if (Engine.FrameCount == 0) Engine.Frame();
+		string[] parts = call.Split(new[] { '=' }, 2);
+		int slash = parts[0].IndexOf('/');
+		Engine.Send(Find(parts[0].Substring(0, slash)), parts[0].Substring(slash + 1), parts.Length > 1 ? parts[1] : null);
 	}
 
 	/// <summary>Sets an inspector value: OBJECT/COMPONENT.FIELD=VALUE, where VALUE is an int, float,

@@ -336,13 +336,15 @@ public static class Scenes
 		Obj("Pause").Add<PauseGarmeria>();
 		Obj("LoadSave").Add<LoadSave>();
 		GameObject rest = Obj("Rest", new Vector3(0, -10, 0));
-		GameObject bullet = Prefab("Bullet");
+		GameObject bullet = Prefab("Bullet").Box(0.3f, 0.3f, 0.3f);
 		bullet.Add<Bullet>();
 		Obj("BulletPool").Add<BulletPool>(b =>
 		{
 			b.bulletPrefab = bullet;
 			b.restPoint = rest.transform;
 		});
+		// A wall where the pool shoots from: a shot hits it in the next physics step.
+		Obj("Wall").Box(1, 1, 1);
 		Obj("NewBehaviourScript").Add<NewBehaviourScript>();
 	}
 }

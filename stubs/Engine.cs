@@ -160,6 +160,8 @@ namespace UnityEngine
 			{
 				b.awoken = true;
 				Invoke(b, "Awake");
+				// UnityScript's code outside any function, its Main, runs right after Awake.
+				Invoke(b, "Main");
 			}
 			if (b.enabled && c.gameObject.active) Invoke(b, "OnEnable");
 			if (!b.started && !toStart.Contains(b)) toStart.Add(b);

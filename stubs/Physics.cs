@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics (UnityEngine): colliders are axis-aligned boxes at the
 // object's position sized by its scale; triggers, rigidbody motion, hinge joints, ray casts and
-// OnMouseDown. Not a physics engine: no gravity, collisions or drag.
+// OnMouseDown. Not a physics engine: no gravity, collision response or drag.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -75,7 +75,8 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		/// <summary>One fixed step: hinges pull their bodies to the anchor, free bodies move by their
-		/// velocity, and each pair of boxes that starts to overlap gets OnTriggerEnter on both sides.</summary>
+		/// velocity, and each pair of boxes that starts to overlap gets OnTriggerEnter on both sides, and
+		/// OnCollisionEnter too where neither is a trigger.</summary>
 		internal static void Step()
 		{
 			foreach (HingeJoint j in Engine.Components<HingeJoint>())
@@ -99,6 +100,11 @@ namespace UnityEngine
 			{
 				if (a && b) Engine.Send(a.gameObject, "OnTriggerEnter", b);
 				if (a && b) Engine.Send(b.gameObject, "OnTriggerEnter", a);
+				if (a && b && !a.isTrigger && !b.isTrigger)
+				{
+					Engine.Send(a.gameObject, "OnCollisionEnter", b);
+					Engine.Send(b.gameObject, "OnCollisionEnter", a);
+				}
 			}
 		}
 

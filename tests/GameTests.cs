@@ -218,7 +218,7 @@ public class GameTests
 		Assert.Equal(1, Kit.Log.ToString().Split("initAPI").Length - 1);
 		Assert.Equal(2, Kit.All<DoNotDestroy>().Length);
 		Assert.Empty(Kit.All<DestroyIfExists>());
-		Engine.Send(Kit.Find("MyUnityObject"), "OnKongregateAPILoaded", "7|ann|tok");
+		Kit.Play("send:MyUnityObject/OnKongregateAPILoaded=7|ann|tok");
 		MyUnityObject web = Kit.Get<MyUnityObject>("MyUnityObject");
 		Assert.True(web.isKongregate);
 		Assert.Equal(7, web.userId);

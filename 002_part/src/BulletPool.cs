@@ -37,6 +37,7 @@ public class BulletPool : MonoBehaviour
             this.newBullet = (GameObject)Instantiate(this.bulletPrefab, this.restPoint.position, Quaternion.identity);
             this.bulletArray[i] = (Bullet)this.newBullet.GetComponent(typeof (Bullet));
             this.bulletArray[i].name = RuntimeServices.op_Addition("bullet-", i);
+            this.bulletArray[i].restPoint = this.restPoint;
             // Every pooled shot starts inactive at restPoint.
             this.newBullet.active = false;
         }
