@@ -300,15 +300,27 @@ namespace UnityEngine
 					GUITexture gt = c as GUITexture;
 					if (gt != null) s.Append(" inset " + gt.pixelInset);
 				}
-				foreach (VectorLine l in lines) if (l.attachedTo == go) s.Append(" line " + l.name + ":" + l.PointCount);
+				foreach (VectorLine l in lines) if (l.attachedTo == go) s.Append(" line " + l.name + ":" + l.PointCount + Shape(l));
 				List<string> shown;
 				if (gui.TryGetValue(go, out shown)) foreach (string g in shown) s.Append(" " + g);
 				Console.WriteLine(s);
 			}
 			foreach (VectorLine l in lines)
 				if (l.attachedTo == null && l.draws > 0)
-					Console.WriteLine("screen line " + l.name + ":" + l.PointCount + " " + l.lineType + " width " + l.lineWidth.ToString("0.00", CultureInfo.InvariantCulture)
-						+ (l.PointCount > 0 ? " from " + l.Point(0) + " to " + l.Point(l.PointCount - 1) : ""));
+					Console.WriteLine("screen line " + l.name + ":" + l.PointCount + " " + l.lineType + " width " + l.lineWidth.ToString("0.00", CultureInfo.InvariantCulture) + Shape(l));
+		}
+
+		/// <summary>A line's first and last point, and its per-segment widths run-length ("2.00x9").</summary>
+		static string Shape(VectorLine l)
+		{
+			StringBuilder s = new StringBuilder(l.PointCount > 0 ? " from " + l.Point(0) + " to " + l.Point(l.PointCount - 1) : "");
+			if (l.widths != null) s.Append(" widths");
+			for (int i = 0, run; l.widths != null && i < l.widths.Length; i += run)
+			{
+				for (run = 1; i + run < l.widths.Length && l.widths[i + run] == l.widths[i]; run++) { }
+				s.Append(" " + l.widths[i].ToString("0.00", CultureInfo.InvariantCulture) + "x" + run);
+			}
+			return s.ToString();
 		}
 	}
 

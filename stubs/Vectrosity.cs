@@ -128,7 +128,7 @@ public static class Vector
 	}
 
 	/// <summary>The cubic Bezier curve from anchor1 to anchor2 with its two control points.</summary>
-	public static void MakeCurveInLine(VectorLine line, Vector3 anchor1, Vector3 control1, Vector3 anchor2, Vector3 control2, int segments, int index)
+	public static void MakeCurveInLine(VectorLine line, Vector3 anchor1, Vector3 control1, Vector3 anchor2, Vector3 control2, int segments, int index = 0)
 	{
 		Fill(line, segments, index, t =>
 		{

@@ -62,7 +62,7 @@ public class LineTests
 	[Fact]
 	public void TheEnemyShapesJoinACircleToTwoEllipsesWithAWidthAndColourEachSegment()
 	{
-		Kit.Load("shapes", "frames:2");
+		Kit.Load("shapes", "set:EnemiesEuro/enemiesEuro.widthMask=4", "frames:2");
 		foreach (VectorLine line in new[] { Kit.Get<enemiesCircle>("EnemiesCircle").squareLine, Kit.Get<enemiesCircleorig>("EnemiesCircleOrig").squareLine })
 		{
 			Vector3[] p = line.points3;
@@ -77,9 +77,8 @@ public class LineTests
 		}
 		enemiesEuro euro = Kit.Get<enemiesEuro>("EnemiesEuro");
 		Assert.Equal(18, euro.lineWidths.Length);
-		Assert.Equal(new[] { 2f, 2, 2, 2, 2, 2, 2, 2, 2, 6, 6, 6, 6, 6, 6, 6, 6, 6 }, euro.lineWidths);
 		Assert.Equal(9, euro.lineColors.Count(c => c.r == 1));
-		Assert.Contains("line MyMaskLine:36", Kit.Line("EnemiesEuro"));
+		Assert.Contains("line MyMaskLine:36 from (0.0, -0.6, 0.0) to (-0.3, -0.2, 0.0) widths 2.00x9 4.00x9", Kit.Line("EnemiesEuro"));
 		Assert.DoesNotContain("Error", Kit.Log.ToString());
 	}
 
@@ -107,7 +106,7 @@ public class LineTests
 	}
 
 	[Fact]
-	public void TheBezierPatchesMakeTheirPointsAndLinesAndRBuildsThemAgain()
+	public void TheBezierPatchesCurveFromAnchorToAnchorFollowTheAnchorsAndRBuildsThemAgain()
 	{
 		Kit.Load("shapes", "frames:2");
 		simpleBezierPatch one = Kit.Get<simpleBezierPatch>("BezierPatch");
@@ -115,9 +114,16 @@ public class LineTests
 		Assert.Equal(4, one.anchorPoints.Length);
 		Assert.Equal(8, one.controlPoints.Length);
 		Assert.All(one.lines, l => Assert.Equal(51, l.points3.Length));
+		Assert.StartsWith("BezierPatch [Untagged] (0.00, 0.00, 0.00) line lineTH:51 from (-0.5, -0.5, 0.0) to (-0.5, 0.5, 0.0) line lineTH:51 from (-0.5, 0.5, 0.0)", Kit.Line("BezierPatch"));
+		Kit.Near(new Vector3(-1.25f, 0, 0), one.lines[0].points3[25]);
 		Assert.Equal(16, two.anchorPoints.Length);
 		Assert.Equal(24, two.lines.Count(l => l != null));
 		Kit.Near(new Vector3(1.5f, 1.5f, 0), two.anchorPoints[15].transform.position);
+		Assert.All(two.lines, l => Assert.Equal(1, (l.points3[50] - l.points3[0]).magnitude, 3));
+		two.anchorPoints[0].transform.position = new Vector3(-2, -2, 0);
+		Kit.Play("frames:1");
+		Kit.Near(new Vector3(-2, -2, 0), two.lines[0].points3[0]);
+		Kit.Near(new Vector3(-2, -2, 0), two.lines[12].points3[0]);
 		VectorLine first = two.lines[0];
 		Kit.Play("key:R", "frames:1");
 		Assert.NotSame(first, two.lines[0]);

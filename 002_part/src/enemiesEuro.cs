@@ -54,6 +54,7 @@ public class enemiesEuro : MonoBehaviour {
         // Uses the per-segment colours passed in here. The width argument is the default before
         // the per-segment widths apply.
         myMaskLine = new VectorLine("MyMaskLine", linePoints, lineColors, maskMaterial, width);
+        Vector.SetWidths(myMaskLine, lineWidths);
         Vector.SetCamera3D();
         // The line is drawn in 3D, so it follows the object's transform.
         VectorManager.useDrawLine3D = true;

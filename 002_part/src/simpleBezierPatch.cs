@@ -82,8 +82,7 @@ public class simpleBezierPatch : MonoBehaviour  {
     	}
 
 	/// <summary>
-	/// The line is made with segments + 1 empty points; linePoints is built but never given to the
-	/// line.
+	/// The line is a curve of segments + 1 points from a0 to a1, bent by the controls c0 and c1.
 	/// </summary>
 	public void MakeCurve(string curveName,GameObject a0,GameObject c0,GameObject a1,GameObject c1){
 		Vector3[] linePoints = null;
@@ -91,7 +90,9 @@ public class simpleBezierPatch : MonoBehaviour  {
 		Vector3[] curvePoints = null;
 	       	curvePoints = new Vector3[segments + 1];
 		VectorLine lineLV = null;
-	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth);
+	       	// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
+	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
+		Vector.MakeCurveInLine(lineLV, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 		VectorManager.ObjectSetup(gameObject,lineLV);
 	       	Vector.SetLayer(lineLV,0);
 		lines[counter]=lineLV;

@@ -126,7 +126,9 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 		Vector3[] curvePoints = null;
 	       	curvePoints = new Vector3[segments + 1];
 		VectorLine lineLV = null;
-	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth);
+	       	// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
+	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
+		Vector.MakeCurveInLine(lineLV, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 		VectorManager.ObjectSetup(gameObject,lineLV);
 	       	Vector.SetLayer(lineLV,0);
 		lines[counter]=lineLV;
@@ -135,11 +137,12 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	}
 
 	/// <summary>
-	/// Only builds a local point array; the line itself is not changed, so anchors moved at runtime
-	/// do not move the lines.
+	/// Fills the line again from the anchors' and controls' current positions, so anchors moved at
+	/// runtime move the lines.
 	/// </summary>
 	public void UpdateCurve(VectorLine line,GameObject a0,GameObject c0,GameObject a1,GameObject c1) {
 		Vector3[] linePoints = null;
 	       	linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};		
+		Vector.MakeCurveInLine(line, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 	}
 }
