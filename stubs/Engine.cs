@@ -314,10 +314,12 @@ namespace UnityEngine
 		static string Shape(VectorLine l)
 		{
 			StringBuilder s = new StringBuilder(l.PointCount > 0 ? " from " + l.Point(0) + " to " + l.Point(l.PointCount - 1) : "");
-			if (l.widths != null) s.Append(" widths");
-			for (int i = 0, run; l.widths != null && i < l.widths.Length; i += run)
+			if (l.widths == null) return s.ToString();
+			s.Append(" widths");
+			for (int i = 0, run; i < l.widths.Length; i += run)
 			{
-				for (run = 1; i + run < l.widths.Length && l.widths[i + run] == l.widths[i]; run++) { }
+				run = 1;
+				while (i + run < l.widths.Length && l.widths[i + run] == l.widths[i]) run++;
 				s.Append(" " + l.widths[i].ToString("0.00", CultureInfo.InvariantCulture) + "x" + run);
 			}
 			return s.ToString();

@@ -98,9 +98,10 @@ namespace UnityEngine
 			touching.UnionWith(now);
 			foreach (var (a, b) in entered)
 			{
-				if (a && b) Engine.Send(a.gameObject, "OnTriggerEnter", b);
-				if (a && b) Engine.Send(b.gameObject, "OnTriggerEnter", a);
-				if (a && b && !a.isTrigger && !b.isTrigger)
+				if (!a || !b) continue;
+				Engine.Send(a.gameObject, "OnTriggerEnter", b);
+				Engine.Send(b.gameObject, "OnTriggerEnter", a);
+				if (!a.isTrigger && !b.isTrigger)
 				{
 					Engine.Send(a.gameObject, "OnCollisionEnter", b);
 					Engine.Send(b.gameObject, "OnCollisionEnter", a);
