@@ -279,8 +279,6 @@ public static class Scenes
 			b.control = Prefab("Control");
 			b.lineMaterial = Mat("Bezier");
 			b.lineWidth = 2;
-			b.widthSegments = 3;
-			b.lengthSegments = 3;
 			b.patchWidth = 3;
 			b.patchLength = 3;
 		});

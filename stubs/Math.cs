@@ -235,6 +235,7 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 		internal static string Format(float f) { return f.ToString("0.0", CultureInfo.InvariantCulture); }
 	}
 

@@ -28,6 +28,20 @@ public class EditorTests
 	}
 
 	[Fact]
+	public void AStripAwayFromTheWorldOriginKeepsItsHandlesOnItsPointsAndItsDepth()
+	{
+		Kit.Load("editor", "frames:1");
+		Kit.Find("Origin").transform.position = new Vector3(2, 1, 3);
+		GameObject copy = (GameObject)Object.Instantiate(Kit.Find("LevelEditor"));
+		Kit.Play("frames:1");
+		Vector3[] points = copy.GetComponent<LevelEditor>().rawLinePoints;
+		Kit.Near(new Vector3(1.5f, 0.5f, 3), points[0]);
+		Kit.Near(new Vector3(2.5f, 0.5f, 3), points[1]);
+		Kit.Near(new Vector3(2.5f, 0.5f, 4), points[3]);
+		Kit.Near(new Vector3(1.5f, 0.5f, 4), points[90]);
+	}
+
+	[Fact]
 	public void PlayerOneStepsABoxAPressAndBackFromTheRightEnd()
 	{
 		Kit.Load("editor", "frames:1");

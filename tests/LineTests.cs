@@ -49,6 +49,15 @@ public class LineTests
 	}
 
 	[Fact]
+	public void TheCircleGrowsPastTheSegmentCountItStartedWith()
+	{
+		Kit.Load("circle", "set:Circle/Circle3DEx.segments=10", "frames:2", "drag:40,370", "click:40,370");
+		Circle3DEx circle = Kit.Get<Circle3DEx>("Circle");
+		Assert.Equal(16, circle.segments);
+		Assert.All(circle.linePoints.Take(17), p => Assert.Equal(1, p.magnitude, 3));
+	}
+
+	[Fact]
 	public void TheSquareSliderSetsItsSide()
 	{
 		Kit.Load("square", "frames:2", "drag:20,370", "click:20,370");
@@ -114,7 +123,7 @@ public class LineTests
 		Assert.Equal(4, one.anchorPoints.Length);
 		Assert.Equal(8, one.controlPoints.Length);
 		Assert.All(one.lines, l => Assert.Equal(51, l.points3.Length));
-		Assert.StartsWith("BezierPatch [Untagged] (0.00, 0.00, 0.00) line lineTH:51 from (-0.5, -0.5, 0.0) to (-0.5, 0.5, 0.0) line lineTH:51 from (-0.5, 0.5, 0.0)", Kit.Line("BezierPatch"));
+		Assert.StartsWith("BezierPatch [Untagged] (0.00, 0.00, 0.00) line lineLV:51 from (-0.5, -0.5, 0.0) to (-0.5, 0.5, 0.0) line lineTH:51 from (-0.5, 0.5, 0.0)", Kit.Line("BezierPatch"));
 		Kit.Near(new Vector3(-1.25f, 0, 0), one.lines[0].points3[25]);
 		Assert.Equal(16, two.anchorPoints.Length);
 		Assert.Equal(24, two.lines.Count(l => l != null));
@@ -129,7 +138,8 @@ public class LineTests
 		Assert.NotSame(first, two.lines[0]);
 		Assert.Equal(24, two.lines.Count(l => l != null));
 		Assert.Equal(4, one.lines.Count(l => l != null));
-		Assert.Equal(8, Kit.All<Transform>().Count(t => t.name.StartsWith("Anchor Point") && char.IsDigit(t.name[12])));
+		Assert.Equal(4, Kit.All<Transform>().Count(t => t.name.StartsWith("Anchor Point") && char.IsDigit(t.name[12])));
+		Assert.Equal(16, Kit.All<Transform>().Count(t => t.name.StartsWith("Anchor Point ")));
 		Assert.DoesNotContain("Error", Kit.Log.ToString());
 	}
 }

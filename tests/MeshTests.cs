@@ -15,7 +15,7 @@ public class MeshTests
 		Assert.Equal(new[] { 0, 1, 2, 0, 2, 3, 2, 1, 0, 3, 2, 0 }, MeshOf("Quad").triangles);
 		Kit.Play("set:Quad/makeQuad.iw=2", "set:Quad/makeQuad.iz=1", "frames:1");
 		Assert.Equal(new Vector3(2, 1, 1), MeshOf("Quad").vertices[2]);
-		Assert.Equal(new Vector2(2, 1), MeshOf("Quad").uv[3]);
+		Assert.Equal(new Vector2(2, 0), MeshOf("Quad").uv[3]);
 	}
 
 	[Fact]

@@ -27,12 +27,14 @@ public partial class instrumentDj: MonoBehaviour{
                         if ( slerp ){
                             i = Mathf.Sin(i *Mathf.PI * 0.5f);                        
 						}
-                        // Volumes always sum to 1 in the linear case, and the loop ends before
-                        // reaching exactly 1.
+                        // Volumes always sum to 1 in the linear case; the loop ends before
+                        // reaching exactly 1, so the end values are set after it.
                         a1.volume = 1 - i;
                         a2.volume = i;
                         yield return null;
                     }
+                    a1.volume = 0;
+                    a2.volume = 1;
 	}
 	public   void  Update()  {
 		if ( Input.GetKeyDown("z")){

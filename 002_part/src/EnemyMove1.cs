@@ -108,7 +108,7 @@ public class EnemyMove1 : MonoBehaviour
 			{
 				goForward = false;
 				AllignPos();
-				// If the player is on the same lane, both side flags keep their last values.
+				// If the player is on the same lane, both side flags are cleared.
 				CheckPlayerPos();
 				if ( playerIsLeft == goodToGo )
 				{
@@ -220,6 +220,8 @@ public class EnemyMove1 : MonoBehaviour
 	public virtual  void CheckPlayerPos()
 	{
 		playerIndex = playerOne.playerIndex;
+		// On the player's lane neither side is set, so no turn starts.
+		playerIsLeft = playerIsRight = false;
 		if ( playerIndex < currentIndex )
 		{
 			playerIsLeft =  true;

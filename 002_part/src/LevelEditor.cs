@@ -60,24 +60,24 @@ public class LevelEditor : MonoBehaviour
         myLine = new VectorLine("MyLine", rawLinePoints, lineMaterial, width);
         VectorManager.ObjectSetup(this.gameObject, myLine, Visibility.Always, Brightness.None);
 
-        // Handles sit on every sixth point (0, 1, 7, ..., 85) and are offset by the origin
-        // position; control0 and control15 are the two ends of the strip.
-        control0 = Instantiate(myInput, rawLinePoints[0]+origin.transform.position, Quaternion.identity) as GameObject;
-        control1 = Instantiate(myInput, rawLinePoints[1]+origin.transform.position, Quaternion.identity) as GameObject;
-        control2 = Instantiate(myInput, rawLinePoints[7]+origin.transform.position, Quaternion.identity) as GameObject;
-        control3 = Instantiate(myInput, rawLinePoints[13]+origin.transform.position, Quaternion.identity) as GameObject;
-        control4 = Instantiate(myInput, rawLinePoints[19]+origin.transform.position, Quaternion.identity) as GameObject;
-        control5 = Instantiate(myInput, rawLinePoints[25]+origin.transform.position, Quaternion.identity) as GameObject;
-        control6 = Instantiate(myInput, rawLinePoints[31]+origin.transform.position, Quaternion.identity) as GameObject;
-        control7 = Instantiate(myInput, rawLinePoints[37]+origin.transform.position, Quaternion.identity) as GameObject;
-        control8 = Instantiate(myInput, rawLinePoints[43]+origin.transform.position, Quaternion.identity) as GameObject;
-        control9 = Instantiate(myInput, rawLinePoints[49]+origin.transform.position, Quaternion.identity) as GameObject;
-        control10 = Instantiate(myInput, rawLinePoints[55]+origin.transform.position, Quaternion.identity) as GameObject;
-        control11 = Instantiate(myInput, rawLinePoints[61]+origin.transform.position, Quaternion.identity) as GameObject;
-        control12 = Instantiate(myInput, rawLinePoints[67]+origin.transform.position, Quaternion.identity) as GameObject;
-        control13 = Instantiate(myInput, rawLinePoints[73]+origin.transform.position, Quaternion.identity) as GameObject;
-        control14 = Instantiate(myInput, rawLinePoints[79]+origin.transform.position, Quaternion.identity) as GameObject;
-        control15 = Instantiate(myInput, rawLinePoints[85]+origin.transform.position, Quaternion.identity) as GameObject;
+        // Handles sit on every sixth point (0, 1, 7, ..., 85), which CreatePoints already placed
+        // from the origin; control0 and control15 are the two ends of the strip.
+        control0 = Instantiate(myInput, rawLinePoints[0], Quaternion.identity) as GameObject;
+        control1 = Instantiate(myInput, rawLinePoints[1], Quaternion.identity) as GameObject;
+        control2 = Instantiate(myInput, rawLinePoints[7], Quaternion.identity) as GameObject;
+        control3 = Instantiate(myInput, rawLinePoints[13], Quaternion.identity) as GameObject;
+        control4 = Instantiate(myInput, rawLinePoints[19], Quaternion.identity) as GameObject;
+        control5 = Instantiate(myInput, rawLinePoints[25], Quaternion.identity) as GameObject;
+        control6 = Instantiate(myInput, rawLinePoints[31], Quaternion.identity) as GameObject;
+        control7 = Instantiate(myInput, rawLinePoints[37], Quaternion.identity) as GameObject;
+        control8 = Instantiate(myInput, rawLinePoints[43], Quaternion.identity) as GameObject;
+        control9 = Instantiate(myInput, rawLinePoints[49], Quaternion.identity) as GameObject;
+        control10 = Instantiate(myInput, rawLinePoints[55], Quaternion.identity) as GameObject;
+        control11 = Instantiate(myInput, rawLinePoints[61], Quaternion.identity) as GameObject;
+        control12 = Instantiate(myInput, rawLinePoints[67], Quaternion.identity) as GameObject;
+        control13 = Instantiate(myInput, rawLinePoints[73], Quaternion.identity) as GameObject;
+        control14 = Instantiate(myInput, rawLinePoints[79], Quaternion.identity) as GameObject;
+        control15 = Instantiate(myInput, rawLinePoints[85], Quaternion.identity) as GameObject;
         // Handles 1 to 14 are inner edges, each shared by two neighbouring boxes, so one handle
         // moves six points.
         myControl(control1, 1);
@@ -220,11 +220,11 @@ public class LevelEditor : MonoBehaviour
             saveMe = GUI.TextField(new Rect(10, 10, 200, 20), saveMe, 25);
             // Rebuilds the text on each press as a line of Vector3 values that can be pasted back
             // as source.
-            saveMe = "/* level name =" + saveMe + "*/ rawLinePoints = (";
+            string output = "/* level name =" + saveMe + "*/ rawLinePoints = (";
             for (var a = 0; a < rawLinePoints.Length - 1; a++)
-                saveMe = saveMe + "Vector3 " + rawLinePoints[a] + ",";
-            saveMe = saveMe + "Vector3 " + rawLinePoints[rawLinePoints.Length - 1] + ");";
-            Debug.Log(saveMe);
+                output = output + "Vector3 " + rawLinePoints[a] + ",";
+            output = output + "Vector3 " + rawLinePoints[rawLinePoints.Length - 1] + ");";
+            Debug.Log(output);
         }
     }
 
@@ -232,15 +232,15 @@ public class LevelEditor : MonoBehaviour
     public void CorrectLinePoints()
     {
         linePoints = rawLinePoints;
-        // These points get depth as their z value itself, not origin z plus depth.
-        linePoints[90].z = linePoints[5].z = linePoints[87].z = linePoints[88].z = linePoints[89].z = linePoints[82].z = linePoints[81].z = depth;
+        // Back points sit depth behind the origin's z, as CreatePoints puts them.
+        linePoints[90].z = linePoints[5].z = linePoints[87].z = linePoints[88].z = linePoints[89].z = linePoints[82].z = linePoints[81].z = origin.transform.position.z + depth;
         linePoints[91].z = linePoints[0].z = linePoints[85].z = linePoints[86].z = linePoints[79].z = linePoints[80].z = linePoints[84].z = origin.transform.position.z;
         // a goes 1, 7, ..., 73, the same offsets myControl uses, so each inner edge gets the same
         // z split.
         for (int a = 1; a < 79; a += 6)
         {
             linePoints[a].z = linePoints[a + 1].z = linePoints[a + 5].z = origin.transform.position.z;
-            linePoints[a + 2].z = linePoints[a + 3].z = linePoints[a + 10].z = depth;
+            linePoints[a + 2].z = linePoints[a + 3].z = linePoints[a + 10].z = origin.transform.position.z + depth;
         }
     }
 }

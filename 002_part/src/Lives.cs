@@ -95,6 +95,7 @@ public class Lives : MonoBehaviour
             Persist.skipTutorial = true;
             this.puppateer.Unpause();
             Application.LoadLevel(UnityEngine.Application.loadedLevel);
+            yield break;
         }
         if (newText == "Player killed")
         {

@@ -13,10 +13,10 @@ public class MyUnityObject : MonoBehaviour
 	public virtual  void Awake()
 	{
 		var areWePrimary = false;
-		// The last object found is left out of the check. If another is already primary, this
-		// duplicate is destroyed.
+		// Every object found is checked, as the search has no order; this one is not primary yet. If
+		// another is already primary, this duplicate is destroyed.
 		var objects = UnityEngine.Object.FindObjectsOfType( typeof( MyUnityObject ) ) as MyUnityObject[];
-		for ( int dwit = 0; dwit < objects.Length - 1; dwit++ ) 
+		for ( int dwit = 0; dwit < objects.Length; dwit++ ) 
 		{
 			if ( objects[ dwit ].primaryScript )
 			{

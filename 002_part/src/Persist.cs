@@ -52,9 +52,8 @@ public class Persist : MonoBehaviour
 			
 			bool find = false;
 			
-			// The last element is not checked, so an instance in that slot never counts as an
-			// existing primary.
-			for(int i = 0; i<persists.Length-1; i++)
+			// Every element is checked, as the search has no order; this one is not primary yet.
+			for(int i = 0; i<persists.Length; i++)
 				if(persists[i].primaryScript) find = true;
 			
 			if(find) Destroy(gameObject);

@@ -124,9 +124,9 @@ public class Circle3DEx : MonoBehaviour {
 
 		radius = 1;
 
-		// Sized from the inspector segment count, one extra point to close the loop. The segments
-		// slider goes up to 30, so a larger array is needed if this starts below 30.
-		linePoints = new Vector3[segments+1];
+		// Sized for the larger of the inspector segment count and the segments slider's top of 30,
+		// one extra point to close the loop.
+		linePoints = new Vector3[Mathf.Max(segments, 30)+1];
 
 		myLine = new VectorLine("MyLine", linePoints, lineMaterial, width, 0f, LineType.Continuous, Joins.Fill);
 		MakeCircle();

@@ -210,10 +210,11 @@ public class enemyPool : MonoBehaviour {
 			enemies[i].GetComponent<enemyBulletPool>().speed -= 0.9f;
 		}
 		
-		// Uses the pool's starting speed, not the speeds changed above, so the stored value drops
-		// by only one step whatever the wave.
-		Persist.enemySpeed = speed - 0.3f;
-		Persist.enemyBulletSpeed = speedOfBullets - 0.9f;
+		// The pool's speeds step with its enemies', so the stored values keep every wave's upgrade.
+		speed -= 0.3f;
+		speedOfBullets -= 0.9f;
+		Persist.enemySpeed = speed;
+		Persist.enemyBulletSpeed = speedOfBullets;
 	}
 	
 	public void Message(string newText)

@@ -28,7 +28,7 @@ public class makeQuad : MonoBehaviour {
 
 		Vector2[] uvs = new Vector2[mesh.vertices.Length];
   		for (int i= 0;i < uvs.Length; i++)
-    			uvs[i] = new Vector2(mesh.vertices[i].x, mesh.vertices[i].z);
+    			uvs[i] = new Vector2(mesh.vertices[i].x, mesh.vertices[i].y);
   		 mesh.uv =  uvs;
 		 // The second pair repeats the first two triangles with reversed winding so the quad is
 		 // visible from both sides.
@@ -52,7 +52,7 @@ public class makeQuad : MonoBehaviour {
 
 		Vector2[] uvs = new Vector2[mesh.vertices.Length];
   		for (int i= 0;i < uvs.Length; i++)
-    			uvs[i] = new Vector2(mesh.vertices[i].x, mesh.vertices[i].z);
+    			uvs[i] = new Vector2(mesh.vertices[i].x, mesh.vertices[i].y);
   		 mesh.uv =  uvs;
 		 mesh.triangles = new int[] {
 					0,1,2,

@@ -52,6 +52,9 @@ public class simpleBezierPatch : MonoBehaviour  {
 				      new Vector3(patchCenter.x+0.5f*patchWidth,patchCenter.y+0.5f*patchLength,0), 
 				      new Vector3(patchCenter.x+0.5f*patchWidth,patchCenter.y-0.5f*patchLength,0)};	
 
+		// A rebuild replaces the markers, so the previous build's ones go.
+		if (anchorPoints != null) foreach (GameObject point in anchorPoints) Destroy(point);
+		if (controlPoints != null) foreach (GameObject point in controlPoints) Destroy(point);
 		anchorPoints = new GameObject[4];	
 		for (int i= 0;i<4;i++){
 			// Renaming the prefab before Instantiate gives each clone that name with a "(Clone)"
@@ -74,7 +77,7 @@ public class simpleBezierPatch : MonoBehaviour  {
      		}
 
 		// Each call links consecutive corners, so the four calls close the loop 0-1-2-3-0.
-		MakeCurve("lineTH",anchorPoints[0],controlPoints[0],anchorPoints[1],controlPoints[1]);
+		MakeCurve("lineLV",anchorPoints[0],controlPoints[0],anchorPoints[1],controlPoints[1]);
 		MakeCurve("lineTH",anchorPoints[1],controlPoints[2],anchorPoints[2],controlPoints[3]);
 		MakeCurve("lineRV",anchorPoints[2],controlPoints[4],anchorPoints[3],controlPoints[5]);
 		MakeCurve("lineBH",anchorPoints[3],controlPoints[6],anchorPoints[0],controlPoints[7]);

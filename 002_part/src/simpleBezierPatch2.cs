@@ -11,8 +11,8 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	public Vector3[] patchPoints;
 	public float patchLength = 1;
 	public float patchWidth = 1;
-	public int widthSegments = 1;
-	public int lengthSegments = 1;
+	public int widthSegments = 3;
+	public int lengthSegments = 3;
 	public int nrOfVertices;
 	public Vector3[] m2dVertices;
 	public int nrOfControlPoints;
@@ -56,8 +56,7 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	
    	public void DrawBezierPatch () {
 		counter = 0;
-		// Computed before the segment counts are clamped, so with a count below 1 the array sizes
-		// use the unclamped value.
+		// Computed before the segment counts are checked; the fallback below sets it again.
 		nrOfVertices= (widthSegments + 1) * ( lengthSegments +1);
 		//don't use more than 64999 Vertices in Unity, else ERROR
 		if (nrOfVertices > 64999) 
@@ -66,8 +65,10 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 
 			if (widthSegments < 1 || lengthSegments < 1){
 				Debug.Log("Please specify a number bigger than 0 for width and length segments");
-				widthSegments = 1;
-				lengthSegments = 1;
+				// Falls back to the default grid, which the curves below are drawn on.
+				widthSegments = 3;
+				lengthSegments = 3;
+				nrOfVertices = 16;
 			}
 
 			m2dVertices = new Vector3[nrOfVertices];
@@ -84,6 +85,8 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 			//mesh
 			int ct = 0;
 			int p = 0;
+			// A rebuild replaces the anchors, so the previous build's ones go.
+			if (anchorPoints != null) foreach (GameObject point in anchorPoints) Destroy(point);
 			anchorPoints = new GameObject[nrOfVertices];
 	
 			//2 sides per plane, 4 planes in total
