@@ -68,7 +68,7 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 				// Falls back to the default grid, which the curves below are drawn on.
 				widthSegments = 3;
 				lengthSegments = 3;
-				nrOfVertices = 16;
+				nrOfVertices = (widthSegments + 1) * (lengthSegments + 1);
 			}
 
 			m2dVertices = new Vector3[nrOfVertices];
