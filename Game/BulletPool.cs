@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -35,8 +34,8 @@ public class BulletPool : MonoBehaviour
         for (int i = 0; i < this.bulletCache; i = i + 1)
         {
             this.newBullet = (GameObject)Instantiate(this.bulletPrefab, this.restPoint.position, Quaternion.identity);
-            this.bulletArray[i] = (Bullet)this.newBullet.GetComponent(typeof (Bullet));
-            this.bulletArray[i].name = RuntimeServices.op_Addition("bullet-", i);
+            this.bulletArray[i] = this.newBullet.GetComponent<Bullet>();
+            this.bulletArray[i].name = "bullet-" + i;
             this.bulletArray[i].restPoint = this.restPoint;
             // Every pooled shot starts inactive at restPoint.
             this.newBullet.active = false;

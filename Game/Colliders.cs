@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Colliders : MonoBehaviour
@@ -27,7 +25,7 @@ public class Colliders : MonoBehaviour
         playerRot = Planes1.playerRot;
         enemyPos = Planes1.enemyPos;
         enemyRot = Planes1.enemyRot;
-        GameObject[] localGOarray = new GameObject[Extensions.get_length(playerPos)];
+        GameObject[] localGOarray = new GameObject[playerPos.Length];
 
         // Instantiating bottom border colliders
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -22,14 +21,14 @@ public class LoadSave : MonoBehaviour
         MemoryStream reader = new MemoryStream(bytes);
         StreamReader streamReader = new StreamReader(reader);
         string text = streamReader.ReadToEnd();
-        Debug.Log(RuntimeServices.op_Addition("Memory stream: ", text));
+        Debug.Log("Memory stream: " + text);
         PlayerPrefs.SetString("data", text);
-        Debug.Log(RuntimeServices.op_Addition("From PlayerPrefs: ", PlayerPrefs.GetString("data")));
+        Debug.Log("From PlayerPrefs: " + PlayerPrefs.GetString("data"));
         TextWriter textWriter = new StreamWriter("data.txt");
         textWriter.WriteLine(text);
         textWriter.Close();
         TextReader textReader = new StreamReader("data.txt");
-        Debug.Log(RuntimeServices.op_Addition("From file data.txt: ", textReader.ReadLine()));
+        Debug.Log("From file data.txt: " + textReader.ReadLine());
         textReader.Close();
         // Only the TestFile.txt read is guarded. A missing file logs the message and Start carries
         // on.
@@ -54,12 +53,12 @@ public class LoadSave : MonoBehaviour
         // "/root/Documents".
         string text3 = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
         text3 = text3.Substring(0, text3.LastIndexOf("/"));
-        string text4 = RuntimeServices.op_Addition(text3, "/Documents");
-        TextWriter textWriter2 = new StreamWriter(RuntimeServices.op_Addition(text4, "/data.txt"));
+        string text4 = text3 + "/Documents";
+        TextWriter textWriter2 = new StreamWriter(text4 + "/data.txt");
         textWriter2.WriteLine(text);
         textWriter2.Close();
-        TextReader textReader2 = new StreamReader(RuntimeServices.op_Addition(text4, "/data.txt"));
-        Debug.Log(RuntimeServices.op_Addition("From Iphone file data.txt: ", textReader2.ReadLine()));
+        TextReader textReader2 = new StreamReader(text4 + "/data.txt");
+        Debug.Log("From Iphone file data.txt: " + textReader2.ReadLine());
         textReader2.Close();
     }
 

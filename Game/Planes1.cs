@@ -1,5 +1,5 @@
 using UnityEngine;
-using Boo.Lang;
+using System.Collections.Generic;
 
 /// <summary>
 /// Builds the tunnel wall mesh from a fixed outline and exposes per-segment player and enemy anchor

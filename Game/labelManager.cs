@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class labelManager : MonoBehaviour
@@ -52,18 +50,16 @@ public class labelManager : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
 
-        // The MeshFilter's mesh is read through a late-bound property, so the object must carry a
-        // MeshFilter.
-        this.mesh = (Mesh)RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(this.GetComponent(typeof(MeshFilter)), "mesh"), typeof(Mesh));
-        GameObject[] labelArray = new GameObject[Extensions.get_length(this.mesh.vertices)];
-        for (int v = 0; v < Extensions.get_length(this.mesh.vertices); v = v + 1)
+        // The mesh is the MeshFilter's, so the object must carry a MeshFilter.
+        this.mesh = this.GetComponent<MeshFilter>().mesh;
+        GameObject[] labelArray = new GameObject[this.mesh.vertices.Length];
+        for (int v = 0; v < this.mesh.vertices.Length; v = v + 1)
         {
             // The spawn point is the viewport point of the vertex. The raw vertex is handed to the
             // label as pos below.
             labelArray[v] = (GameObject)Instantiate(this.Prefab, this.cam.WorldToViewportPoint(this.mesh.vertices[v]), Quaternion.identity);
-            RuntimeServices.SetProperty(labelArray[v].GetComponent(typeof(labels)), "text", RuntimeServices.op_Addition("V", v.ToString()));
-            Vector3 vert = this.mesh.vertices[v];
-            RuntimeServices.SetProperty(labelArray[v].GetComponent(typeof(labels)), "pos", vert);
+            labelArray[v].GetComponent<labels>().text = "V" + v;
+            labelArray[v].GetComponent<labels>().pos = this.mesh.vertices[v];
         }
     }
 

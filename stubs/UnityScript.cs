@@ -1,9 +1,7 @@
-// Stand-in for the UnityScript language runtime (UnityScript.Lang): its growable Array and the
-// late-bound helpers that converted scripts call.
+// Stand-in for the UnityScript language runtime (UnityScript.Lang): its growable Array.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityScript.Lang
 {
@@ -33,21 +31,5 @@ namespace UnityScript.Lang
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 
 		public override string ToString() { return string.Join(",", items); }
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) { return a.Length; }
-	}
-
-	public static class UnityRuntimeServices
-	{
-		/// <summary>Reads a property or field by name.</summary>
-		public static object GetProperty(object target, string name)
-		{
-			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			PropertyInfo p = target.GetType().GetProperty(name, flags);
-			return p != null ? p.GetValue(target) : target.GetType().GetField(name, flags).GetValue(target);
-		}
 	}
 }
