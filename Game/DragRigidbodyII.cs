@@ -36,14 +36,10 @@ public class DragRigidbodyII : MonoBehaviour  {
 		anchor= myhingeJoint.transform.InverseTransformPoint(anchor) ;
 		myhingeJoint.anchor = anchor;
 
-		// JointSpring is a struct, so each change is read, edited and written back to take effect.
+		// JointSpring is a struct, so it is read, edited and written back to take effect.
 		JointSpring jointSpring = myhingeJoint.spring;
 		jointSpring.spring = spring;
-		myhingeJoint.spring = jointSpring;
-		jointSpring = myhingeJoint.spring;
 		jointSpring.damper = damper;
-		myhingeJoint.spring = jointSpring;
-		jointSpring = myhingeJoint.spring;
 		jointSpring.targetPosition = distance;
 		myhingeJoint.spring = jointSpring;
 		myhingeJoint.connectedBody = hit.rigidbody;

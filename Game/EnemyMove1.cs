@@ -44,9 +44,7 @@ public class EnemyMove1 : MonoBehaviour
 		goLeft = goRight = stop = false;
 		// Arrays are references, so these share Planes1's arrays. Changing an element here changes
 		// it for every enemy.
-		enemyPos = new Vector3[ Planes1.enemyPos.Length ];
 		enemyPos = Planes1.enemyPos;
-		enemyRot = new Vector3[ Planes1.enemyPos.Length ];
 		enemyRot = Planes1.enemyRot;
 		playerPos = Planes1.playerPos;
 		playerRot = Planes1.playerRot;
@@ -54,8 +52,7 @@ public class EnemyMove1 : MonoBehaviour
 	
 	public virtual  void FixedUpdate()
 	{
-		var goodToGo = true;
-		if ( goForward == goodToGo )
+		if ( goForward )
 		{
 			// Forward motion and firing happen only while the enemy is on the far side of z = 0.
 			if ( thisTransform.position.z > 0 )
@@ -64,7 +61,7 @@ public class EnemyMove1 : MonoBehaviour
 				fire =  true;
 			}
 		}
-		if ( (goRight == goodToGo || goLeft == goodToGo) )
+		if ( goRight || goLeft )
 		{
 			// center and axis must be set by GetRotateDataLeft or GetRotateDataRight before a turn
 			// flag is set.
@@ -73,7 +70,6 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void moveForward()
 	{
-		var goodToGo = true;
 		thisTransform.Translate( 0, 0, Time.deltaTime * speed );
 		available = false;
 		// my index is the player index.
@@ -81,7 +77,7 @@ public class EnemyMove1 : MonoBehaviour
 		{
 			// Fires only on the player's lane and only past z = 10, so shots start from the far
 			// part of the tube.
-			if ( thisTransform.position.z > 10 && fire == goodToGo )
+			if ( thisTransform.position.z > 10 && fire )
 			{
 				GetComponent<enemyBulletPool>().StartCoroutine( GetComponent<enemyBulletPool>().Fire( currentIndex ) );
 			}
@@ -89,7 +85,6 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void OnTriggerEnter( Collider other )
 	{
-		var goodToGo = true;
 		if ( other.gameObject.CompareTag( "Player" ) )
 		{
 			currentIndex = playerOne.playerIndex;
@@ -110,14 +105,14 @@ public class EnemyMove1 : MonoBehaviour
 				AllignPos();
 				// If the player is on the same lane, both side flags are cleared.
 				CheckPlayerPos();
-				if ( playerIsLeft == goodToGo )
+				if ( playerIsLeft )
 				{
 					GetRotateDataLeft();
 					goRight = false;
 					goLeft = true;
 					stop = true;
 				}
-				if ( playerIsRight == goodToGo )
+				if ( playerIsRight )
 				{
 					GetRotateDataRight();
 					goRight = true;
@@ -144,14 +139,14 @@ public class EnemyMove1 : MonoBehaviour
 				thisTransform.LookAt( playerRot[ currentIndex ] );
 				thisTransform.position = playerPos[ currentIndex ] + 0.25f * ( playerPos[ currentIndex ] - playerRot[ currentIndex ] );
 				CheckPlayerPos();
-				if ( playerIsLeft == goodToGo )
+				if ( playerIsLeft )
 				{
 					GetRotateDataLeft();
 					goRight = false;
 					goLeft = true;
 					stop = true;
 				}
-				if ( playerIsRight == goodToGo )
+				if ( playerIsRight )
 				{
 					GetRotateDataRight();
 					goRight = true;
@@ -178,14 +173,14 @@ public class EnemyMove1 : MonoBehaviour
 				thisTransform.LookAt( playerRot[ currentIndex ] );
 				thisTransform.position = playerPos[ currentIndex ] + 0.25f * ( playerPos[ currentIndex ] - playerRot[ currentIndex ] );
 				CheckPlayerPos();
-				if ( playerIsLeft == goodToGo )
+				if ( playerIsLeft )
 				{
 					GetRotateDataLeft();
 					goRight = false;
 					goLeft = true;
 					stop = true;
 				}
-				if ( playerIsRight == goodToGo )
+				if ( playerIsRight )
 				{
 					GetRotateDataRight();
 					goRight = true;
@@ -202,8 +197,7 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void GetRotateDataLeft()
 	{
-		var prevIndex = 0;
-		prevIndex = currentIndex - 1;
+		var prevIndex = currentIndex - 1;
 		// The pivot is the midpoint between the two lane points. Lanes at x = -2 and x = 0 pivot
 		// at x = -1.
 		center = playerPos[ prevIndex ] - ( playerPos[ prevIndex ] - playerPos[ currentIndex ] ) * 0.5f;
@@ -211,9 +205,8 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void GetRotateDataRight()
 	{
-		var prevIndex = 0;
-		prevIndex = currentIndex + 1;
-		center = playerPos[ prevIndex ] - ( playerPos[ prevIndex ] - playerPos[ currentIndex ] ) * 0.5f;
+		var nextIndex = currentIndex + 1;
+		center = playerPos[ nextIndex ] - ( playerPos[ nextIndex ] - playerPos[ currentIndex ] ) * 0.5f;
 		// The sign of this z axis sets the rotation direction opposite to the left turn.
 		axis = new Vector3( 0, 0, center.z + 1 );
 	}
@@ -269,36 +262,35 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void Pause()
 	{
-		var goodToGo = true;
-		if ( goLeft == goodToGo )
+		if ( goLeft )
 		{
 			flags[ 0 ] = true;
 		}
-		if ( goRight == goodToGo )
+		if ( goRight )
 		{
 			flags[ 1 ] = true;
 		}
-		if ( goForward == goodToGo )
+		if ( goForward )
 		{
 			flags[ 2 ] = true;
 		}
-		if ( block == goodToGo )
+		if ( block )
 		{
 			flags[ 3 ] = true;
 		}
-		if ( stop == goodToGo )
+		if ( stop )
 		{
 			flags[ 4 ] = true;
 		}
-		if ( playerIsLeft == goodToGo )
+		if ( playerIsLeft )
 		{
 			flags[ 5 ] = true;
 		}
-		if ( playerIsRight == goodToGo )
+		if ( playerIsRight )
 		{
 			flags[ 6 ] = true;
 		}
-		if ( fire == goodToGo )
+		if ( fire )
 		{
 			flags[ 7 ] = true;
 		}
@@ -307,36 +299,35 @@ public class EnemyMove1 : MonoBehaviour
 	}
 	public virtual  void Unpause()
 	{
-		var goodToGo = true;
 		if ( flags[ 0 ] )
 		{
 			goLeft =  true;
 		}
-		if ( flags[ 1 ] == goodToGo )
+		if ( flags[ 1 ] )
 		{
 			goRight =  true;
 		}
-		if ( flags[ 2 ] == goodToGo )
+		if ( flags[ 2 ] )
 		{
 			goForward =  true;
 		}
-		if ( flags[ 3 ] == goodToGo )
+		if ( flags[ 3 ] )
 		{
 			block =  true;
 		}
-		if ( flags[ 4 ] == goodToGo )
+		if ( flags[ 4 ] )
 		{
 			stop =  true;
 		}
-		if ( flags[ 5 ] == goodToGo )
+		if ( flags[ 5 ] )
 		{
 			playerIsLeft =  true;
 		}
-		if ( flags[ 6 ] == goodToGo )
+		if ( flags[ 6 ] )
 		{
 			playerIsRight =  true;
 		}
-		if ( flags[ 7 ] == goodToGo )
+		if ( flags[ 7 ] )
 		{
 			fire =  true;
 		}

@@ -61,8 +61,7 @@ public class Intro : MonoBehaviour
 	
 	public virtual  void Update()
 	{
-		var goodToGo = true;
-		if ( Input.GetKeyDown( KeyCode.Z ) && unpause == goodToGo )
+		if ( Input.GetKeyDown( KeyCode.Z ) && unpause )
 		{
 			Time.timeScale = 1;
 			puppateer.unpause =  true;

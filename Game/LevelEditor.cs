@@ -147,9 +147,8 @@ public class LevelEditor : MonoBehaviour
     /// </summary>
     void MakeUnlitAlpha ()
     {
-        Material mat = null;
         Color color = Color.black;
-        mat = new Material
+        Material mat = new Material
         (
             "Shader \"UnlitAlpha\" {" +
             "Properties {" +

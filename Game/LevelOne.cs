@@ -20,7 +20,6 @@ public class LevelOne : MonoBehaviour
 	/// </summary>
 	public virtual  void Awake()
 	{
-		linePoints = new Vector3[100];
 		// Each block of six points is one lane: a front edge at z = 0, a side edge from z = 0 to
 		// 20, and a back edge at z = 20. The final pair closes the side edge at the first corner.
 		linePoints = new Vector3[] {new Vector3(-4.0f, 3.5f, 0), 
@@ -116,7 +115,6 @@ public class LevelOne : MonoBehaviour
 		new Vector3(5.3f, 2.4f, 20f),
 		new Vector3(-4.0f, 3.5f, 20f),
 		new Vector3(-4.0f, 3.5f, 0)};
-		viewLinePoints = new Vector3[100];
 		// Shares linePoints, so the inspector view shows the same array.
 		viewLinePoints = linePoints;
 		width = 4;

@@ -19,12 +19,11 @@ public class Lives : MonoBehaviour
     }
     public virtual void LateUpdate()
     {
-        bool a = true;
         // Persist.lives wins over the local field every frame, so lives must be changed through
         // Persist to last.
         lives = Persist.lives;
         // The flag is cleared after one MinusOne, so setting it takes exactly one life.
-        if (minusOne == a)
+        if (minusOne)
         {
             MinusOne();
             minusOne = false;
@@ -94,7 +93,7 @@ public class Lives : MonoBehaviour
             score.du = 0;
             Persist.skipTutorial = true;
             this.puppateer.Unpause();
-            Application.LoadLevel(UnityEngine.Application.loadedLevel);
+            Application.LoadLevel(Application.loadedLevel);
             yield break;
         }
         if (newText == "Player killed")
@@ -103,7 +102,7 @@ public class Lives : MonoBehaviour
             yield return new WaitForSeconds(3f);
             this.puppateer.Unpause();
         }
-        Application.LoadLevel(UnityEngine.Application.loadedLevel);
+        Application.LoadLevel(Application.loadedLevel);
         yield break;
     }
     public virtual void Main()

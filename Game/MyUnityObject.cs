@@ -45,7 +45,7 @@ public class MyUnityObject : MonoBehaviour
 	{
 		isKongregate =  true;
 		// Expects "id|name|token". A non-numeric id makes int.Parse throw.
-		var userInfo = ( (string) userInfoString ).Split( "|"[ 0 ] );
+		var userInfo = ( (string) userInfoString ).Split( '|' );
 		userId = int.Parse( userInfo[ 0 ] );
 		username =  userInfo[ 1 ];
 		gameAuthToken =  userInfo[ 2 ];

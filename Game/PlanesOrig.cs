@@ -29,7 +29,7 @@ public class PlanesOrig : MonoBehaviour
 		Vector3[] points = LevelOne.linePoints;
 		this.gameObject.AddComponent("MeshFilter");
 		this.gameObject.AddComponent("MeshRenderer");
-		mesh = (this.GetComponent(typeof(MeshFilter)) as MeshFilter).mesh;
+		mesh = this.GetComponent<MeshFilter>().mesh;
 		this.gameObject.renderer.material = useMaterial;
 		
 		mesh.Clear();

@@ -13,7 +13,7 @@ using UnityEngine;
 		{
 			// This assumes a sphere, with circumference taken from the x extent. A radius of 0.5
 			// gives about 3.14.
-			circ = (float)(2.0f*Mathf.PI)*collider.bounds.extents.x;
+			circ = 2.0f*Mathf.PI*collider.bounds.extents.x;
 			previousPosition = transform.position;
 		}
 		void Update ()

@@ -32,12 +32,8 @@ public class SmoothFollow2D : MonoBehaviour
 	{
 		thisTransform = transform;
 
-		// The arrays are assigned straight after, so these shares the static Planes1 arrays and
-		// needs Planes1.Awake to have run first.
-		offset = new Vector3[Planes1.playerRot.Length];
+		// These share the static Planes1 arrays, so Planes1.Awake must have run first.
 		offset = Planes1.playerRot;
-
-		playerPos = new Vector3[Planes1.playerPos.Length];
 		playerPos = Planes1.playerPos;
 	}
 	

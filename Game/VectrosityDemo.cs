@@ -288,14 +288,12 @@ private float width;
 private float halfSide;
 
 void Awake() {
-	linePoints = new Vector3[100];
 	// Four separate segments, each a pair of points, tracing a 1 by 30 rectangle on the XZ plane
 	// at y = 0.
 	linePoints = new Vector3[] {new Vector3(0,0,0),new Vector3(1,0,0),
 	 new Vector3(1,0,0), new Vector3(1,0,30),
 	 new Vector3(1,0,30), new Vector3(0,0,30),
 	 new Vector3(0,0,30), new Vector3(0,0,0)};
-	viewLinePoints = new Vector3[100];
 	viewLinePoints = linePoints;
 
 	width = 4;

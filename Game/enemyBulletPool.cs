@@ -40,7 +40,6 @@ public class enemyBulletPool : MonoBehaviour {
 	{
 		thisTransform = transform;
 		
-		offset = new Vector3[Planes1.playerRot.Length];
 		offset = Planes1.playerRot;
 		
 		bullets = new GameObject[nrOfBullets];

@@ -49,11 +49,7 @@ public class enemyPool : MonoBehaviour {
 		else Persist.enemyBulletSpeed = speedOfBullets;
 
 		// These arrays come from Planes1, so its Awake has to have run before this Start.
-		enemyPositions = new Vector3[Planes1.enemyPos.Length];
 		enemyPositions = Planes1.enemyPos;
-
-		
-		enemyRot = new Vector3[Planes1.enemyPos.Length];
 		enemyRot = Planes1.enemyRot;
 		
 		enemies = new GameObject[nrOfEnemies];

@@ -44,7 +44,6 @@ public class simpleBezierPatch : MonoBehaviour  {
 
    	public void DrawBezierPatch () {
 		counter = 0;
-      		patchCorners = new Vector3[4];
       		// Corners run counter-clockwise from bottom-left: bottom-left, top-left, top-right,
       		// bottom-right, all at z = 0.
       		patchCorners = new Vector3[] {new Vector3(patchCenter.x-0.5f*patchWidth,patchCenter.y-0.5f*patchLength,0),
@@ -63,7 +62,6 @@ public class simpleBezierPatch : MonoBehaviour  {
 			anchorPoints[i] = (GameObject)Instantiate(myPrefab, patchCorners[i], transform.rotation);		
      		}
 
-   		controlPointsPos = new Vector3[8];
       		// Control positions are fixed world coordinates two per edge, independent of
       		// patchCenter and patch size.
       		controlPointsPos = new Vector3[] {new Vector3(-1.5f,-0.5f,0),  new Vector3(-1.5f,0.5f,0), new Vector3(-0.5f,1.5f,0), new Vector3(0.5f,1.5f,0),
@@ -88,13 +86,10 @@ public class simpleBezierPatch : MonoBehaviour  {
 	/// The line is a curve of segments + 1 points from a0 to a1, bent by the controls c0 and c1.
 	/// </summary>
 	public void MakeCurve(string curveName,GameObject a0,GameObject c0,GameObject a1,GameObject c1){
-		Vector3[] linePoints = null;
-	       	linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};
-		Vector3[] curvePoints = null;
-	       	curvePoints = new Vector3[segments + 1];
-		VectorLine lineLV = null;
-	       	// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
-	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
+		Vector3[] linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};
+		Vector3[] curvePoints = new Vector3[segments + 1];
+		// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
+		VectorLine lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
 		Vector.MakeCurveInLine(lineLV, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 		VectorManager.ObjectSetup(gameObject,lineLV);
 	       	Vector.SetLayer(lineLV,0);

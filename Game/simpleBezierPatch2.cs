@@ -124,13 +124,10 @@ public class simpleBezierPatch2 : MonoBehaviour  {
     	}
 
 	public void MakeCurve(string curveName,GameObject a0,GameObject c0,GameObject a1,GameObject c1){
-		Vector3[] linePoints = null;
-	       	linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};
-		Vector3[] curvePoints = null;
-	       	curvePoints = new Vector3[segments + 1];
-		VectorLine lineLV = null;
-	       	// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
-	       	lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
+		Vector3[] linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};
+		Vector3[] curvePoints = new Vector3[segments + 1];
+		// segments + 1 points make a continuous curve, which MakeCurveInLine fills.
+		VectorLine lineLV = new VectorLine(curveName,curvePoints, lineMaterial, lineWidth, 0, LineType.Continuous, Joins.None);
 		Vector.MakeCurveInLine(lineLV, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 		VectorManager.ObjectSetup(gameObject,lineLV);
 	       	Vector.SetLayer(lineLV,0);
@@ -144,8 +141,7 @@ public class simpleBezierPatch2 : MonoBehaviour  {
 	/// runtime move the lines.
 	/// </summary>
 	public void UpdateCurve(VectorLine line,GameObject a0,GameObject c0,GameObject a1,GameObject c1) {
-		Vector3[] linePoints = null;
-	       	linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};		
+		Vector3[] linePoints = new Vector3[] {a0.transform.position, c0.transform.position, a1.transform.position, c1.transform.position};		
 		Vector.MakeCurveInLine(line, linePoints[0], linePoints[1], linePoints[2], linePoints[3], segments);
 	}
 }
