@@ -173,15 +173,15 @@ public class LevelEditor : MonoBehaviour
 
         lineMaterial = mat;
     }
-    //xx is the set of point to be assigned at each box.
-    public void myControl(GameObject control, int xx)
+    //pointIndex is the first of the points to be assigned at each box.
+    public void myControl(GameObject control, int pointIndex)
     {
-        rawLinePoints[xx] = control.transform.position;
-        rawLinePoints[xx + 1] = control.transform.position;
-        rawLinePoints[xx + 5] = control.transform.position;
-        rawLinePoints[xx + 2] = control.transform.position + new Vector3(0, 0, depth);
-        rawLinePoints[xx + 3] = control.transform.position + new Vector3(0, 0, depth);
-        rawLinePoints[xx + 10] = control.transform.position + new Vector3(0, 0, depth);
+        rawLinePoints[pointIndex] = control.transform.position;
+        rawLinePoints[pointIndex + 1] = control.transform.position;
+        rawLinePoints[pointIndex + 5] = control.transform.position;
+        rawLinePoints[pointIndex + 2] = control.transform.position + new Vector3(0, 0, depth);
+        rawLinePoints[pointIndex + 3] = control.transform.position + new Vector3(0, 0, depth);
+        rawLinePoints[pointIndex + 10] = control.transform.position + new Vector3(0, 0, depth);
     }
 
     /// <summary>

@@ -84,7 +84,7 @@ public class Lives : MonoBehaviour
         if (newText == "Game Over")
         {
             FXgameOver.play = true;
-            yield return new WaitForSeconds(3f);
+            yield return new WaitForSeconds(waitTime);
             Persist.lives = 3;
             Persist.enemiesKilled = 0;
             this.MyUnityObject.score = score.du;
@@ -99,7 +99,7 @@ public class Lives : MonoBehaviour
         if (newText == "Player killed")
         {
             FXplayerKilled.play = true;
-            yield return new WaitForSeconds(3f);
+            yield return new WaitForSeconds(waitTime);
             this.puppateer.Unpause();
         }
         Application.LoadLevel(Application.loadedLevel);

@@ -16,10 +16,10 @@ public class LoadSave : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        string @string = "Testing unity streams";
-        byte[] bytes = Encoding.UTF8.GetBytes(@string);
-        MemoryStream reader = new MemoryStream(bytes);
-        StreamReader streamReader = new StreamReader(reader);
+        string sample = "Testing unity streams";
+        byte[] bytes = Encoding.UTF8.GetBytes(sample);
+        MemoryStream memoryStream = new MemoryStream(bytes);
+        StreamReader streamReader = new StreamReader(memoryStream);
         string text = streamReader.ReadToEnd();
         Debug.Log("Memory stream: " + text);
         PlayerPrefs.SetString("data", text);
@@ -35,11 +35,11 @@ public class LoadSave : MonoBehaviour
         try
         {
             StreamReader streamReader2 = new StreamReader("TestFile.txt");
-            string text2 = streamReader2.ReadLine();
-            while (text2 != null)
+            string line = streamReader2.ReadLine();
+            while (line != null)
             {
-                print(text2);
-                text2 = streamReader2.ReadLine();
+                print(line);
+                line = streamReader2.ReadLine();
             }
             streamReader2.Close();
         }
@@ -51,13 +51,13 @@ public class LoadSave : MonoBehaviour
         // Cuts the last five characters, then everything from the last slash. Example:
         // "/root/app/Data" becomes "/root/app", then "/root", and the folder becomes
         // "/root/Documents".
-        string text3 = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
-        text3 = text3.Substring(0, text3.LastIndexOf("/"));
-        string text4 = text3 + "/Documents";
-        TextWriter textWriter2 = new StreamWriter(text4 + "/data.txt");
+        string parentFolder = Application.dataPath.Substring(0, Application.dataPath.Length - 5);
+        parentFolder = parentFolder.Substring(0, parentFolder.LastIndexOf("/"));
+        string documentsFolder = parentFolder + "/Documents";
+        TextWriter textWriter2 = new StreamWriter(documentsFolder + "/data.txt");
         textWriter2.WriteLine(text);
         textWriter2.Close();
-        TextReader textReader2 = new StreamReader(text4 + "/data.txt");
+        TextReader textReader2 = new StreamReader(documentsFolder + "/data.txt");
         Debug.Log("From Iphone file data.txt: " + textReader2.ReadLine());
         textReader2.Close();
     }

@@ -25,7 +25,7 @@ public partial class action{
 		// Each measure gets an equal share of the change, e.g. 0 to 1 over measures 1..5 gives
 		// 0.25 per measure.
 		float diff =( endValue -startValue  ) /measures;
-		string[] cr = new string[measureEnd]; // debug
+		string[] curveInfo = new string[measureEnd]; // debug
 		// Measures before the start get empty curves so every slot holds a curve.
 		for(int i=0 ; i < measureStart; i ++ ){
 			curves[i] = new AnimationCurve();
@@ -39,7 +39,7 @@ public partial class action{
 				// each curve eases from v1 to v2 between 0.01 and 1.6.
 				curves[curveIndex] = AnimationCurve.EaseInOut ( 0.01f , v1 ,  1.6f , v2);
 			}
-			cr[i] =" curveIndex: "+ curves[i].length;
+			curveInfo[i] =" curveIndex: "+ curves[i].length;
 			curveIndex =  curveIndex+1;
 		}
 	}
